@@ -1,0 +1,31 @@
+using UnityEngine;
+using ChartboostSDK;
+
+public class PausePanelScript : MonoBehaviour {
+
+	public void onResumePressed()
+	{
+		CommonMethods.resumeGame ();
+		Time.timeScale = Constant.GAME_TIMESCALE;
+
+		gameObject.SetActive (false);
+	}
+
+	public void onMainMenuPressed()
+	{
+		// The wait overlay and the disabled player collider cover the two seconds before loadLevel
+		// runs.
+		transform.FindChild ("BGWait").gameObject.SetActive (true);
+		GameObject.FindGameObjectWithTag ("Player").gameObject.GetComponent<Collider> ().enabled = false;
+		CommonMethods.resumeGame ();
+		Time.timeScale = Constant.GAME_TIMESCALE;
+		// Time.timeScale is set first so the delayed Invoke runs on scaled time.
+		Invoke ("loadLevel", 2);
+	}
+	
+
+	private void loadLevel()
+	{
+		Application.LoadLevel ("UIMain");
+	}
+}
