@@ -349,13 +349,14 @@ public class CommonMethods
         return angle;
     }
 
+    /// <summary>
+    /// The inverse of StraightAngle: maps -180..180 to 0..360, e.g. -90 gives 270.
+    /// </summary>
     public static float WrappedAngle(float angle)
     {
         if (angle < 0f)
         {
-            // Gives 180 - angle, e.g. -90 gives 270. This is the same result as adding 360 only at
-            // -90.
-            return 180f - angle;
+            return angle + 360f;
         }
         return angle;
     }

@@ -57,6 +57,7 @@ public static class Constant
         SHIPACCELERATION,
         XP_INCREASE,
         WATER_SYNC,
+        BUTTONPRESS,
     }
 
     public enum PICK_UP

@@ -191,10 +191,14 @@ public class Copter3DHUDHandler : MonoBehaviour
     #region Weapon-Helpers
     void FireBulllet()
     {
+        bulletCannon.currentCount--;
+        UpdateValuesForCannon(bulletCannon, bulletsUI);
     }
 
     void FireRocket()
     {
+        rocketCannon.currentCount--;
+        UpdateValuesForCannon(rocketCannon, rocketsUI);
     }
 
     void UpdateValuesForCannon(ReloadAbleCannonAttributes cannon, Transform[] ui)

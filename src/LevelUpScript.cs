@@ -43,7 +43,6 @@ public class LevelUpScript : MonoBehaviour {
 
     public void ShowLevelUpScreen(int level)
     {
-        // Shows PreferenceManager's current level rather than the level argument passed in.
-        _LevelNo.text = PreferenceManager.GetCurrentLevel() + "";     
+        _LevelNo.text = level + "";     
     }
 }

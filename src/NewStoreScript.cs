@@ -119,7 +119,7 @@ public class NewStoreScript : MonoBehaviour {
 		// Assumes GunDataList has at least as many entries as GunNames, or this throws.
 		for(int ix=0;ix<GunNames.Length;ix++)
 		{
-			GunNames[ix].text = UGUI_Constants.ResolveTextSize(LoadGunData.Instance.GunDataList[ix].name, 30);
+			GunNames[ix].text = CommonMethods.ResolveTextSize(LoadGunData.Instance.GunDataList[ix].name, 30);
 		}
 		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun() &&
 		   UGUI_Constants.isComingFromGameplay && UGUI_PreferenceManager.getLatestLevel() == 3)
@@ -235,7 +235,7 @@ public class NewStoreScript : MonoBehaviour {
 
 		// id is one-based here and turned into a counter inside onSniperButton, so id 1 shows
 		// index 0.
-		onSniperButton(id - 1);
+		onSniperButton(id);
 	}
 	/// <summary>
 	/// Each step is a tenth of the min-to-max range, so ten upgrades span it; e.g. min 20, max 70
@@ -702,6 +702,7 @@ public class NewStoreScript : MonoBehaviour {
 
     public void PlayGunBuySound()
 	{
+		gunBuySound.Play();
 	}
 
 	public void setEquiped()
@@ -752,8 +753,8 @@ public class NewStoreScript : MonoBehaviour {
         }
         // Animates from the number currently displayed, so the label text must parse as an integer
         // or Convert throws.
-        UGUI_Constants.AnimateText(this, txtPlayerCoins, Convert.ToInt32(txtPlayerCoins.text), UGUI_Constants.getPlayerCoins(), 1f);
-        UGUI_Constants.AnimateText(this, txtPlayerCash, Convert.ToInt32(txtPlayerCash.text), UGUI_Constants.getPlayerCash(), 1f);
+        CommonMethods.AnimateText(this, txtPlayerCoins, Convert.ToInt32(txtPlayerCoins.text), UGUI_Constants.getPlayerCoins(), 1f);
+        CommonMethods.AnimateText(this, txtPlayerCash, Convert.ToInt32(txtPlayerCash.text), UGUI_Constants.getPlayerCash(), 1f);
     }
 
 	#endregion

@@ -7,6 +7,7 @@ public class PausePanelScript : MonoBehaviour {
 	{
 		CommonMethods.resumeGame ();
 		Time.timeScale = Constant.GAME_TIMESCALE;
+		AudioListener.volume = 1f;
 
 		gameObject.SetActive (false);
 	}
@@ -19,6 +20,7 @@ public class PausePanelScript : MonoBehaviour {
 		GameObject.FindGameObjectWithTag ("Player").gameObject.GetComponent<Collider> ().enabled = false;
 		CommonMethods.resumeGame ();
 		Time.timeScale = Constant.GAME_TIMESCALE;
+		AudioListener.volume = 1f;
 		// Time.timeScale is set first so the delayed Invoke runs on scaled time.
 		Invoke ("loadLevel", 2);
 	}

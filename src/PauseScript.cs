@@ -20,8 +20,11 @@ public void onPauseClicked()
 	if (Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE)
 				return;
 		
-		// This sets the normal game timescale and mutes audio only if a CameraHolder exists.
+		// This stops the game's timescale, shows the pause panel and mutes audio only if a
+		// CameraHolder exists.
+		CommonMethods.pauseGame ();
 		Time.timeScale = Constant.GAME_TIMESCALE;
+		PausePanel.SetActive (true);
 		if (GameObject.FindGameObjectWithTag ("CameraHolder") != null) 
 		{
 			AudioListener.volume = 0f;

@@ -36,7 +36,8 @@ public class Sniper3DLevelInfo
 {
 	public string EpisodeName;
 	/// <summary>
-	/// Also used as the offset of this episode's first mission in _LevelData.
+	/// Also the number of missions before this episode's first one, which offsets its missions'
+	/// numbers.
 	/// </summary>
 	public int LevelToUnlockEpisode = 10;
     public Sniper3DLevelData[] _LevelData;

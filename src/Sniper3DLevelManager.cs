@@ -44,7 +44,9 @@ public class Sniper3DLevelManager : MonoBehaviour
 
 		CurrentLevel = GetLatestLevel ();
 
-		int TopUnlockedLevel = PreferenceManager.GetLevel() - 1;
+		// Missions are numbered across episodes, so the progress is taken back to this episode's
+		// own indices.
+		int TopUnlockedLevel = PreferenceManager.GetLevel() - 1 - _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode;
 		for (int i = 0; i < _EpisodeInfo._EpisodeData[EpisodeNum]._LevelData.Length; i++) {
 			
 			if (TopUnlockedLevel >= i) {
@@ -147,7 +149,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 	{
 		CurrentLevel = UGUI_Constants.Selected_Level;
 		for (int i = 0; i < _EpisodeInfo._EpisodeData [EpisodeNum]._LevelData.Length; i++) {
-			if (i == CurrentLevel - 1) {
+			if (i == CurrentLevel - 1 - _EpisodeInfo._EpisodeData [EpisodeNum].LevelToUnlockEpisode) {
 				_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = true; 
 			} else {
 				_EpisodeInfo._EpisodeData[EpisodeNum]._LevelData[i].IsSelected = false; 

@@ -35,27 +35,27 @@ public class Sniper3DLevelWindow : MonoBehaviour {
 
 
     /// <summary>
-    /// _LevelID is added to the episode's unlock level to find the entry, so _LevelData must hold
-    /// at least that many entries.
+    /// _LevelID is the mission's index in the episode; LevelID adds the episode's unlock level,
+    /// numbering missions across episodes.
     /// </summary>
     public void SetWindow(Sniper3DLevelInfo levelInfo, int _LevelID)
     {
 		LevelID = levelInfo.LevelToUnlockEpisode + _LevelID;
          if(CashReward)
-         CashReward.text = levelInfo._LevelData[LevelID].CashCost.ToString();
+         CashReward.text = levelInfo._LevelData[_LevelID].CashCost.ToString();
 
          if(EnergyRequired)
-         EnergyRequired.text = levelInfo._LevelData[LevelID].EnergyCost.ToString();
+         EnergyRequired.text = levelInfo._LevelData[_LevelID].EnergyCost.ToString();
 
          if(LevelMessage)
-         LevelMessage.text = levelInfo._LevelData[LevelID].Message1;
+         LevelMessage.text = levelInfo._LevelData[_LevelID].Message1;
 
          if(LevelTitle)
-         LevelTitle.text = levelInfo._LevelData[LevelID].Title;
+         LevelTitle.text = levelInfo._LevelData[_LevelID].Title;
 
         // Locked missions disable the button; unlocked unselected ones get UI focus; selected ones
         // stay interactable without focus.
-        if(levelInfo._LevelData[LevelID].IsLocked)
+        if(levelInfo._LevelData[_LevelID].IsLocked)
         {
             
             _LevelButton.interactable = false;
@@ -63,7 +63,7 @@ public class Sniper3DLevelWindow : MonoBehaviour {
             IsActive = false;
             IsSelected = false;
         }
-        else if(levelInfo._LevelData[LevelID].IsSelected == false)
+        else if(levelInfo._LevelData[_LevelID].IsSelected == false)
         {
             _LevelButton.interactable = true;
             _LevelButton.Select();
@@ -89,9 +89,9 @@ public class Sniper3DLevelWindow : MonoBehaviour {
 
 
         _LevelButton.GetComponent<Image>().SetNativeSize();
-        if (SoundManager.GetInstance())
+        if (SoundManagerScript.GetInstance())
         {
-            SoundManager.GetInstance().Play(SoundManager.Sound.ButtonPress);
+            SoundManagerScript.GetInstance().playSound(Constant.Sounds.BUTTONPRESS);
         }
         // Selected_Level is stored one-based.
         UGUI_Constants.Selected_Level = LevelID + 1;

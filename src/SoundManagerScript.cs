@@ -25,6 +25,7 @@ public class SoundManagerScript : MonoBehaviour {
 	public AudioSource CounterSound;
 	public AudioSource ShipAccelerate;
 	public AudioSource XpIncrease,waterSync;
+	public AudioSource ButtonPress;
 
 	/// <summary>
 	/// Looks up the object tagged "SoundManager" on first use and caches it; the tag must exist or
@@ -135,6 +136,9 @@ public class SoundManagerScript : MonoBehaviour {
 			break;
 		case Constant.Sounds.SHIPACCELERATION:
 				ShipAccelerate.Play ();
+			break;
+		case Constant.Sounds.BUTTONPRESS:
+			ButtonPress.Play ();
 			break;
 		default:
 			break;

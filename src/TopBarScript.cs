@@ -53,9 +53,9 @@ public class TopBarScript : MonoBehaviour {
     public void ReduceEnergyInTopBar()
     {
         // Energy is used before the fill is redrawn so the bar shows the new value.
-        EnergyManager.UseEnergy();
+        FuelManager.UseFuel();
         energyConsumedSound.Play();
-        _EnergyBar.fillAmount = EnergyManager.EnergyPercentage;
+        _EnergyBar.fillAmount = FuelManager.FuelPercentage;
     }
 
     public void SetEnergyInTopBar(float EnergyValue)

@@ -55,7 +55,6 @@ public class UGUI_InAppHandler : MonoBehaviour
         34500,
         62100,
         96600,
-        96600,
         138000,
     };
     
@@ -139,20 +138,30 @@ public class UGUI_InAppHandler : MonoBehaviour
 
     public static void Purchase_AdRemoval()
     {
-
-
+        AppStore.Purchase(InAppID_AdRemoval, (bool paid) => {
+            if (paid) { RemoveAds(); InAppCompleted(); } else { InAppCanceled(); }
+        });
     }
     
     public static void Purchase_Gold(int id)
     {
-
-
+        AppStore.Purchase(InAppIDsGold[id], (bool paid) => {
+            if (paid) { ServerPreference.AddGold(GoldQuantities[id]); InAppCompleted(); } else { InAppCanceled(); }
+        });
     }
     
     public static void Purchase_Cash(int id)
     {
+        AppStore.Purchase(InAppIDsCash[id], (bool paid) => {
+            if (paid) { ServerPreference.AddCash(CashQuantities[id]); CashPurchased(CashQuantities[id]); InAppCompleted(); } else { InAppCanceled(); }
+        });
+    }
 
-
+    static void RemoveAds()
+    {
+        areAdsDisabled = true;
+        PlayerPreferenceManager.SetHasRemovedAds(true);
+        AdStatusRecieved(true);
     }
 
 //  =======================================================
@@ -172,6 +181,9 @@ public class UGUI_InAppHandler : MonoBehaviour
         // Cash starts after the ad-removal slot and every gold code. Both offsets follow the array
         // lengths, so adding codes keeps the blocks from overlapping.
         InAppIDsCash.CopyTo(iaps, InAppIDsGold.Length + 1);	
+        AppStore.Restore(iaps, (string id) => {
+            if (id == InAppID_AdRemoval) { RemoveAds(); }
+        });
     }
 
 //  =======================================================

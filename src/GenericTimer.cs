@@ -1,0 +1,7 @@
+/// <summary>
+/// A countdown that a gun upgrade waits on.
+/// </summary>
+public class GenericTimer
+{
+    public float RemainingSeconds;
+}
