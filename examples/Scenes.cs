@@ -341,6 +341,9 @@ public static class Scenes
         else
         {
             go.transform.parent = parent;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
         }
         foreach (Type type in components.Where(t => !typeof(Transform).IsAssignableFrom(t))) go.AddComponent(type);
         return go;

@@ -260,7 +260,12 @@ public class MenuTests
             EngineHost.Frame();
             Assert.Equal(new[] { 2, 1, 80, 5520, 5520 }, new[] { completed, canceled, ServerPreference.GetGold(), ServerPreference.GetCash(), cashBought });
 
+            AppStore.MarkPaid(UGUI_InAppHandler.InAppID_AdRemoval);
+            UGUI_InAppHandler.Purchase_AdRemoval();
+            EngineHost.Frame();
+            Assert.True(UGUI_InAppHandler.areAdsDisabled && PlayerPreferenceManager.GetHasRemovedAds());
             UGUI_InAppHandler.areAdsDisabled = false;
+            PlayerPreferenceManager.SetHasRemovedAds(false);
             AppStore.MarkOwned(UGUI_InAppHandler.InAppID_AdRemoval);
             UGUI_InAppHandler.RestorePurchases();
             EngineHost.Frame();
