@@ -325,6 +325,7 @@ public class MenuTests
         EngineHost.Frame(0);
         Assert.Equal("9/10", Host.Named("FuelText").GetComponent<TextMesh>().text);
         Assert.Equal("0:1:0", Host.Named("FuelTimer").GetComponent<TextMesh>().text);
+        Assert.Equal(0.9f, Host.Named("FuelBar").transform.localScale.x, 5);
 
         for (int i = 0; i < 5; i++) FuelManager.UseFuel();
         EngineHost.ApplicationPause(true);
