@@ -15,8 +15,8 @@ namespace UnityEngine
         Vector3 localPositionValue;
         Quaternion localRotationValue = Quaternion.identity;
         Vector3 localScaleValue = Vector3.one;
-        Transform parentTransform;
-        internal List<Transform> children = new List<Transform>();
+        [NonSerialized] Transform parentTransform;
+        [NonSerialized] internal List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
         public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }

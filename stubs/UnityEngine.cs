@@ -425,7 +425,7 @@ namespace UnityEngine
                 g.destroyed = true;
                 objects.Remove(g);
             }
-            if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+            go.transform.AttachTo(null);
         }
 
         // Instantiate: copies a whole hierarchy as Unity does. Serialized fields (public or
@@ -468,7 +468,6 @@ namespace UnityEngine
                 {
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-                    if (f.Name == "children" || f.Name == "parentTransform") continue;
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
