@@ -17,6 +17,10 @@ public static class Scenes
 
     public static void Install()
     {
+        string[] prices = { "$0.99", "$1.99", "$3.99", "$7.99", "$11.99", "$19.99", "$29.99", "$39.99" };
+        for (int i = 0; i < prices.Length; i++)
+            AppStore.Catalogue[UGUI_InAppHandler.InAppIDsGold[i]] = AppStore.Catalogue[UGUI_InAppHandler.InAppIDsCash[i]] = prices[i];
+        AppStore.Catalogue[UGUI_InAppHandler.InAppID_AdRemoval] = "$2.99";
         EngineHost.BuildLevel = level =>
         {
             if (level == "LoadingScene") Loading();
@@ -53,7 +57,8 @@ public static class Scenes
         IAPScreenManager iap = Add<IAPScreenManager>("IAPScreen", canvas);
         iap.IAPScreen = Slider(iap.gameObject, true);
         Fill(iap);
-        iap.inAppPrices = new IAPScreenManager.InappProduct[0];
+        iap.inAppPrices = UGUI_InAppHandler.InAppIDsGold.Select(id => Price(id, iap.CoinsPanel.transform))
+            .Concat(UGUI_InAppHandler.InAppIDsCash.Select(id => Price(id, iap.CashPanel.transform))).ToArray();
         Button("Coins", iap.transform, iap.onDirectCoins);
         Button("Cash", iap.transform, iap.onDirectCash);
         Button("IAPBack", iap.transform, iap.onBACK);
@@ -118,6 +123,8 @@ public static class Scenes
         GunBuyStoreTutorial tutorial = Add<GunBuyStoreTutorial>("StoreTutorial", canvas);
         tutorial.BuyButton = store.ButtonBuyGun;
         Fill(tutorial);
+        foreach (Transform step in new[] { tutorial.Welcome, tutorial.SelectGun, tutorial.ClickBuy, tutorial.EquipGun, tutorial.ConfirmBuy, tutorial.PlayPanel }) Label("Tutorial", step, step.name);
+        Button("Confirm", tutorial.ConfirmBuy, store.GunBuyTutorialComplete);
         Fill(Add<Sniper3DMenuTutorialManager>("MenuTutorial", canvas));
 
         LevelUpScript levelUp = Add<LevelUpScript>("LevelUp", canvas);
@@ -148,26 +155,30 @@ public static class Scenes
         data.TroopsDetail = new[] { Detail(20, 100, 80, 1), Detail(30, 150, 85, 1.5f) };
         data.TroopsDetailTanks = new[] { Detail(80, 600, 70, 3) };
         Transform canvas = Make("Canvas", null).transform;
+        Transform prefabs = new GameObject("Prefabs").transform;
+        prefabs.gameObject.SetActive(false);
+        GameObject bullet = Make("Bullet", prefabs, typeof(ConstantForce), typeof(Rigidbody), typeof(Bullet), typeof(Collider));
+        Add<PoolingSystem>("Pool", null).Prefabs = new[] { bullet };
 
         GameplayUIController ui = Add<GameplayUIController>("GameplayUI", canvas);
         ui.PlayerRemainingCount = Label("PlayerTroops", ui.transform, "");
         ui.EnemyRemainingCount = Label("EnemyTroops", ui.transform, "");
-        ui.WinPanel = Make("WinPanel", ui.transform);
-        Label("Result", ui.WinPanel.transform, "MISSION ACCOMPLISHED");
-        ui.WinPanel.SetActive(false);
-        ui.FailPanel = Make("FailPanel", ui.transform);
-        Label("Result", ui.FailPanel.transform, "MISSION FAILED");
-        ui.FailPanel.SetActive(false);
         PlayerTroopsController troops = Add<PlayerTroopsController>("Troops", null);
         troops.Players = new List<GameObject>();
         troops.Enemies = new List<GameObject>();
-        for (int i = 0; i < 3; i++) Troop("Player", i < 2 ? 1 : 2);
-        for (int i = 0; i < 2; i++) Troop("Enemy", 1);
+        Troop("Player", 1).AddComponent<BulletController>().BulletPrefab = new[] { bullet.GetComponent<ConstantForce>() };
+        Troop("Player", 2).AddComponent<GrenadeController>().Grenades = new[] { Make("Grenade", prefabs, typeof(Rigidbody), typeof(Grenade)) };
+        TankModel tank = Troop("Player", 1, GameConstants.TroopType.Tank).AddComponent<TankModel>();
+        tank.cannon = Make("Cannon", tank.transform, typeof(RocketController));
+        tank.FireController = tank.cannon.GetComponent<RocketController>();
+        tank.FireController.Rocket = new[] { Make("Rocket", prefabs, typeof(Rigidbody), typeof(Rocket), typeof(Collider)) };
+        for (int i = 0; i < 2; i++) Troop("Enemy", 1).AddComponent<BulletController>().BulletPrefab = new[] { bullet.GetComponent<ConstantForce>() };
 
         Copter3DHUDHandler hud = Add<Copter3DHUDHandler>("HUD", canvas);
         hud.tag = "Hud";
         hud.bulletCannon = new Copter3DHUDHandler.ReloadAbleCannonAttributes { rateOfFire = 0.1f, reloadTime = 2f, clipSize = 60 };
         hud.rocketCannon = new Copter3DHUDHandler.ReloadAbleCannonAttributes { rateOfFire = 1f, reloadTime = 3f, clipSize = 4 };
+        hud.speed = 10f;
         hud.bulletBase = Add<Image>("BulletBar", hud.transform).transform;
         hud.rocketBase = Add<Image>("RocketBar", hud.transform).transform;
         hud.radar = Add<Radar>("Radar", hud.transform);
@@ -175,7 +186,10 @@ public static class Scenes
         hud.TapToPlay = Button("Begin", hud.transform, () => { hud.recalibrate(); troops.FindTargets(); }).gameObject;
         Button("Zoom", hud.transform, hud.zoom);
         Button("Fire", hud.transform, hud.FireBulletsStart);
-        Button("Rocket", hud.transform, hud.OnRocketFire);
+        Button("Rocket", hud.transform, () => { hud.FireRocketsStart(); hud.OnRocketFire(); });
+        Button("Forward", hud.transform, hud.OnForwardDown);
+        Button("Backward", hud.transform, hud.OnBackwardDown);
+        Button("Release", hud.transform, () => { hud.FireBulletsStop(); hud.FireRocketsStop(); hud.OnButtonUp(); });
 
         GameObject holder = Make("CameraHolder", null, typeof(CameraMovement), typeof(TouchCamera2));
         holder.tag = "CameraHolder";
@@ -184,6 +198,9 @@ public static class Scenes
         effects.myCamera = effects.gameObject;
         effects.gameObject.AddComponent<Camera>();
         effects.zoomSound = effects.gameObject.AddComponent<AudioSource>();
+        GameObject helicopter = Make("Helicopter", holder.transform);
+        Make("Rotor", helicopter.transform, typeof(RotorRotation));
+        Make("SearchLight", helicopter.transform, typeof(FlashLight));
         CameraIntroAnimationController intro = Add<CameraIntroAnimationController>("IntroCamera", Make("CameraRig", null).transform);
         intro.gameObject.AddComponent<CameraFade>();
         intro.textmesh = intro.gameObject.AddComponent<TextMesh>();
@@ -199,6 +216,8 @@ public static class Scenes
         PauseScript pause = Add<PauseScript>("PauseButton", canvas);
         typeof(PauseScript).GetField("PausePanel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pause, pausePanel.gameObject);
         Button("Pause", canvas, pause.onPauseClicked);
+        ui.WinPanel = ResultScreen("WinScreen", canvas, "MISSION ACCOMPLISHED", pausePanel);
+        ui.FailPanel = ResultScreen("FailScreen", canvas, "MISSION FAILED", pausePanel);
 
         FlagManager flags = Add<FlagManager>("Flags", null);
         flags.PlayerFlag = Make("PlayerFlag", flags.transform);
@@ -229,14 +248,15 @@ public static class Scenes
     }
 
     /// <summary>
-    /// What the screen's texts show, one "name: text" a line.
+    /// What the screen's texts show, one "name: text" a line; a locked button's texts say so.
     /// </summary>
     public static IEnumerable<string> Texts()
     {
         foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
         {
             string text = c is Text t ? t.text : c is TextMesh m ? m.text : "";
-            if (text != "") yield return c.name + ": " + text;
+            Button button = c.transform.parent == null ? null : c.transform.parent.GetComponent<Button>();
+            if (text != "") yield return c.name + ": " + text + (button != null && !button.interactable ? " (locked)" : "");
         }
     }
 
@@ -267,15 +287,39 @@ public static class Scenes
         return new TroopsData.TroopDetail { attack = attack, health = health, accoracy = accoracy, fire_rate = fireRate };
     }
 
-    static void Troop(string side, int troopId)
+    static GameObject Troop(string side, int troopId, GameConstants.TroopType type = GameConstants.TroopType.Soldier)
     {
-        GameObject troop = Make(side + "Troop", null, typeof(TroopController), typeof(TroopAIController), typeof(SoldierController), typeof(Collider));
+        GameObject troop = Make(side + type, null, typeof(TroopController), typeof(TroopAIController), typeof(Collider));
         troop.tag = side;
         troop.transform.position = new Vector3(UnityEngine.Random.Range(-50f, 50f), 0, side == "Player" ? -100 : 100);
         TroopController controller = troop.GetComponent<TroopController>();
         controller.TargetPoint = Make("TargetPoint", troop.transform).transform;
-        controller.info = new TroopInfo { TroopId = troopId, IsPlayer = side == "Player" };
-        troop.AddComponent<Animation>().AddClip(new AnimationClip(), "Danse");
+        controller.info = new TroopInfo { TroopId = troopId, Type = type, IsPlayer = side == "Player" };
+        if (type == GameConstants.TroopType.Soldier)
+        {
+            troop.AddComponent<SoldierController>();
+            troop.AddComponent<Animation>().AddClip(new AnimationClip(), "Danse");
+        }
+        return troop;
+    }
+
+    /// <summary>
+    /// The win or the fail screen, with its way back to the menu through the pause panel's handler.
+    /// </summary>
+    static UIAppearanceScript ResultScreen(string name, Transform parent, string result, PausePanelScript pausePanel)
+    {
+        UIAppearanceScript screen = Add<UIAppearanceScript>(name, parent);
+        Label("Result", screen.transform, result);
+        screen.HomeButton = Button("Home", screen.transform, pausePanel.onMainMenuPressed).gameObject;
+        Button("Continue", screen.transform, pausePanel.onMainMenuPressed);
+        Fill(screen);
+        screen.gameObject.SetActive(false);
+        return screen;
+    }
+
+    static IAPScreenManager.InappProduct Price(string productId, Transform panel)
+    {
+        return new IAPScreenManager.InappProduct { productId = productId, priceText = Add<TextMesh>(productId, panel).gameObject };
     }
 
     static AnimateTweenUsingPositionArray Slider(GameObject go, bool startOffScreen)

@@ -152,10 +152,12 @@ public class Copter3DHUDHandler : MonoBehaviour
 
     public void FireRocketsStart()
     {
+        rocketCannon.isFireButtonPressed = true;
     }
 
     public void FireRocketsStop()
     {
+        rocketCannon.isFireButtonPressed = false;
     }
 
     public void OnRocketFire()
@@ -267,5 +269,10 @@ public class Copter3DHUDHandler : MonoBehaviour
 
     void Update()
     {
+        // While forward or back is held, the player's view moves that way at speed.
+        if (state != 0)
+        {
+            GameObject.FindGameObjectWithTag("CameraHolder").transform.Translate(Vector3.forward * state * speed * Time.deltaTime);
+        }
     }
 }

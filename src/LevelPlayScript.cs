@@ -16,6 +16,12 @@ public class LevelPlayScript : MonoBehaviour
 
     public void OnLevelPlay()
     {
+        // A mission starts only with enough fuel, and uses it through the top bar.
+        if (!FuelManager.HasEnoughFuelToPlay())
+            return;
+        TopBarScript.Instance.ReduceEnergyInTopBar();
+        Constant.CURRENT_LVL = UGUI_Constants.Selected_Level;
+
         // Selected_Level is one-based while scene names are zero-based, so level 1 loads "Level0".
         UGUI_SwitchScreenScript.Target = "Level" + ((UGUI_Constants.Selected_Level - 1).ToString());
 

@@ -36,6 +36,7 @@ public class LevelUpScript : MonoBehaviour {
             // not reduced.
             GameConstants.PLAYER_DATA.RankLevelMaxXP *= 2;
             GameConstants.PLAYER_DATA.RankLevel++;
+            TopBarScript.Instance.UpdateLevelUpInTopBar();
             ShowLevelUpScreen(GameConstants.PLAYER_DATA.RankLevel);
             MainMenuManager.Instance.OnLevelUpScreen();
         }

@@ -124,6 +124,8 @@ public class NewStoreScript : MonoBehaviour {
 		if(!Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun() &&
 		   UGUI_Constants.isComingFromGameplay && UGUI_PreferenceManager.getLatestLevel() == 3)
 		{
+			// ForceStore hides every prompt before it opens the gun shop, so the welcome follows it.
+			StartCoroutine(ForceStore());
 			FindObjectOfType<GunBuyStoreTutorial>().enforceWelcomeDialogue();	
 		}
 	}
@@ -405,9 +407,9 @@ public class NewStoreScript : MonoBehaviour {
 	public void onSniperButton(int id)
 	{
         
-		// During the buy tutorial, picking id 1 (the second gun) moves the tutorial to its buy
-		// step.
-		if(id==1 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun() &&
+		// During the buy tutorial, picking id 2 (the second gun, the tutorial's) moves the tutorial
+		// to its buy step.
+		if(id==2 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun() &&
 		   FindObjectOfType<GunBuyStoreTutorial>())
 		{
 			FindObjectOfType<GunBuyStoreTutorial>().EnforceGunBuy();

@@ -17,7 +17,10 @@ public class PausePanelScript : MonoBehaviour {
 		// The wait overlay and the disabled player collider cover the two seconds before loadLevel
 		// runs.
 		transform.FindChild ("BGWait").gameObject.SetActive (true);
-		GameObject.FindGameObjectWithTag ("Player").gameObject.GetComponent<Collider> ().enabled = false;
+		// After a lost battle no player troop stands.
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
+		if (player)
+			player.GetComponent<Collider> ().enabled = false;
 		CommonMethods.resumeGame ();
 		Time.timeScale = Constant.GAME_TIMESCALE;
 		AudioListener.volume = 1f;
@@ -28,6 +31,7 @@ public class PausePanelScript : MonoBehaviour {
 
 	private void loadLevel()
 	{
+		UGUI_Constants.isComingFromGameplay = true;
 		Application.LoadLevel ("UIMain");
 	}
 }

@@ -48,6 +48,7 @@ public class PreferenceManager
     /// The mission progress: the highest unlocked mission, counted from 1.
     /// </summary>
     public static int GetLevel() { return GetInt("LEVEL", 1); }
+    public static void SetLevel(int val) { SetInt("LEVEL", val); }
 
     //___ Gold and cash ___
 

@@ -202,7 +202,7 @@ public class Sniper3DLevelManager : MonoBehaviour
 		if (!Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial ()) {
 			return 1;
 		}
-		int TopUnlockedLevel = PreferenceManager.GetLevel();
+		int TopUnlockedLevel = PreferenceManager.GetLevel() - 1 - _EpisodeInfo._EpisodeData[EpisodeNum].LevelToUnlockEpisode;
 		int latestLevel = 0;
 		for (int i = 0; i < _EpisodeInfo._EpisodeData [EpisodeNum]._LevelData.Length; i++) {
 			if (TopUnlockedLevel >= i) {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Cryptography;
 
 public class UGUI_InAppHandler : MonoBehaviour
@@ -91,9 +92,14 @@ public class UGUI_InAppHandler : MonoBehaviour
     
     static bool initialized = false;
     
+    /// <summary>
+    /// Asks the app store for the local price of every product, for the in-app screen.
+    /// </summary>
     public static void initialize()
     {
-        
+        AppStore.RequestPrices(InAppIDsGold.Concat(InAppIDsCash).Append(InAppID_AdRemoval).ToArray(), (Dictionary<string, string> prices) => {
+            foreach (KeyValuePair<string, string> price in prices) { UGUI_Constants.InApp_PriceList[price.Key] = price.Value; }
+        });
     }
     
     void OnEnable()

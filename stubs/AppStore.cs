@@ -1,8 +1,10 @@
 // Stand-in for the platform's app store (the billing service that UGUI_InAppHandler asks; no real
 // store). It answers on the next frame, as a store's dialog would, and answers unpaid: only a
-// test's own call to MarkPaid or MarkOwned lets a product through.
+// test's own call to MarkPaid or MarkOwned lets a product through. Prices come from the catalogue
+// its host gives it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class AppStore
@@ -13,6 +15,14 @@ public static class AppStore
     public static void Purchase(string productId, Action<bool> onResult)
     {
         EngineHost.Later(() => onResult(paid.Remove(productId)));
+    }
+
+    /// <summary>The host's catalogue: each product's local price.</summary>
+    public static Dictionary<string, string> Catalogue = new Dictionary<string, string>();
+
+    public static void RequestPrices(string[] productIds, Action<Dictionary<string, string>> onPrices)
+    {
+        EngineHost.Later(() => onPrices(productIds.Where(Catalogue.ContainsKey).ToDictionary(id => id, id => Catalogue[id])));
     }
 
     public static void Restore(string[] productIds, Action<string> onRestored)

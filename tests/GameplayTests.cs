@@ -14,16 +14,6 @@ public class GameplayTests
         Host.Open("Level0");
     }
 
-    /// <summary>A prefab: an object kept out of the scene under an inactive holder.</summary>
-    static GameObject Prefab(string name, params System.Type[] components)
-    {
-        GameObject holder = new GameObject("Prefabs");
-        holder.SetActive(false);
-        GameObject prefab = new GameObject(name, components);
-        prefab.transform.parent = holder.transform;
-        return prefab;
-    }
-
     static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True((expected - actual).magnitude < 0.01f, expected + " != " + actual);
@@ -52,6 +42,21 @@ public class GameplayTests
         EngineHost.Run(2.5f, 0.05f);
         Assert.Equal(60, hud.bulletCannon.currentCount);
         Assert.Equal(1f, bullets.fillAmount);
+        hud.FireRocketsStart();
+        EngineHost.Run(1.5f, 0.05f);
+        hud.FireRocketsStop();
+        EngineHost.Run(1.5f, 0.05f);
+        Assert.Equal(2, hud.rocketCannon.currentCount);
+
+        Transform view = GameObject.FindGameObjectWithTag("CameraHolder").transform;
+        Vector3 start = view.position;
+        hud.OnForwardDown();
+        EngineHost.Run(1f, 0.05f);
+        hud.OnBackwardDown();
+        EngineHost.Run(0.5f, 0.05f);
+        hud.OnButtonUp();
+        EngineHost.Run(1f);
+        Near(start + view.forward * 5, view.position);
 
         hud.OnRocketFire();
         EngineHost.Run(0.1f);
@@ -176,80 +181,107 @@ public class GameplayTests
     }
 
     [Fact]
-    public void WeaponsLaunchTheirRoundsAtTheTargetsSide()
+    public void WeaponsRoundsFlyToTheirTargetsAndPassTheDamageToThoseTroops()
     {
         OpenLevel();
-        Transform enemy = GameObject.FindGameObjectWithTag("Enemy").GetComponent<TroopController>().TargetPoint;
-        GameObject bullet = Prefab("Bullet", typeof(ConstantForce), typeof(Rigidbody), typeof(Bullet), typeof(Collider));
-        Part<PoolingSystem>("Pool").Prefabs = new[] { bullet };
-        BulletController gun = Part<BulletController>("Gun");
-        gun.BulletPrefab = new[] { bullet.GetComponent<ConstantForce>() };
-        gun.FireBullet(GameConstants.WeaponType.TYPE1, enemy, 25, 0);
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player"), enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        TroopController enemy = enemies[0].GetComponent<TroopController>(), other = enemies[1].GetComponent<TroopController>(), player = players[0].GetComponent<TroopController>();
+        BulletController gun = players[0].GetComponent<BulletController>();
+        gun.FireBullet(GameConstants.WeaponType.TYPE1, enemy.TargetPoint, 25, 0);
         Bullet fired = Object.FindObjectsOfType<Bullet>().Single();
         Assert.Equal(new object[] { "Enemy", 25f, null }, new object[] { fired.TargetTag, fired.damage, fired.target });
         Assert.Equal(new Vector3(0, 0, 3000), fired.GetComponent<ConstantForce>().relativeForce);
-        Near((enemy.position - gun.transform.position).normalized * 6000, fired.GetComponent<Rigidbody>().GetAccumulatedForce());
-        fired.gameObject.SetActive(false);
-        gun.FireBullet(GameConstants.WeaponType.TYPE1, enemy, 25, 1);
+        Near((enemy.TargetPoint.position - gun.transform.position).normalized * 6000, fired.GetComponent<Rigidbody>().GetAccumulatedForce());
+        EngineHost.Frame();
+        Assert.False(fired.gameObject.activeSelf);
+        gun.FireBullet(GameConstants.WeaponType.TYPE1, enemy.TargetPoint, 25, 1);
         Assert.Same(fired, Object.FindObjectsOfType<Bullet>().Single());
-        Assert.Same(enemy, fired.target);
+        Assert.Same(enemy.TargetPoint, fired.target);
+        EngineHost.Run(0.2f);
+        Assert.False(fired.gameObject.activeSelf);
+        gun.FireBullet(GameConstants.WeaponType.TYPE1, enemy.TargetPoint, 25, 0);
+        Assert.Null(fired.target);
 
-        Transform player = GameObject.FindGameObjectWithTag("Player").GetComponent<TroopController>().TargetPoint;
-        RocketController launcher = Part<RocketController>("Launcher");
-        launcher.Rocket = new[] { Prefab("Rocket", typeof(Rigidbody), typeof(Rocket), typeof(Collider)) };
-        launcher.FireRocket(GameConstants.WeaponType.TYPE1, player, 40, 1);
+        RocketController launcher = players[2].GetComponent<TankModel>().FireController;
+        launcher.FireRocket(GameConstants.WeaponType.TYPE1, other.TargetPoint, 40, 1);
         Rocket rocket = Host.Find<Rocket>();
-        Assert.Equal(new object[] { "Player", 40f, player }, new object[] { rocket.TargetTag, rocket.damage, rocket.target });
-        Near((player.position - launcher.transform.position).normalized * 8000, rocket.GetComponent<Rigidbody>().GetAccumulatedForce());
+        Assert.Equal(new object[] { "Enemy", 40f, other.TargetPoint }, new object[] { rocket.TargetTag, rocket.damage, rocket.target });
+        Near((other.TargetPoint.position - launcher.transform.position).normalized * 8000, rocket.GetComponent<Rigidbody>().GetAccumulatedForce());
 
-        GrenadeController thrower = Part<GrenadeController>("Thrower");
-        thrower.Grenades = new[] { Prefab("Grenade", typeof(Rigidbody), typeof(Grenade)) };
-        thrower.ThrowGrenade(enemy, 60);
+        GrenadeController thrower = enemies[1].AddComponent<GrenadeController>();
+        thrower.Grenades = players[1].GetComponent<GrenadeController>().Grenades;
+        thrower.ThrowGrenade(player.TargetPoint, 60);
         Grenade grenade = Host.Find<Grenade>();
-        Assert.Equal(new object[] { "Enemy", 60f, enemy }, new object[] { grenade.TargetTag, grenade.damage, grenade.target });
-        Near((enemy.position - thrower.transform.position).normalized * 500, grenade.GetComponent<Rigidbody>().GetAccumulatedForce());
+        Assert.Equal(new object[] { "Player", 60f, player.TargetPoint }, new object[] { grenade.TargetTag, grenade.damage, grenade.target });
+        Near((player.TargetPoint.position - thrower.transform.position).normalized * 500, grenade.GetComponent<Rigidbody>().GetAccumulatedForce());
+        EngineHost.Run(1f);
+        Assert.Equal(new[] { 75f, 60f, 40f }, new[] { enemy.info.CurrentHealth, other.info.CurrentHealth, player.info.CurrentHealth });
+        Assert.Null(Host.Find<Rocket>());
+        Assert.Null(Host.Find<Grenade>());
+    }
+
+    static Transform[] Targets(System.Collections.Generic.IEnumerable<GameObject> side) { return side.Select(t => t.GetComponent<TroopController>().TargetPoint).ToArray(); }
+
+    static bool AIOn(GameObject troop) { return troop.GetComponent<TroopAIController>().IsAIEnabled; }
+
+    [Fact]
+    public void BattlePlaysOutFromBeginToOneResultAndTheSurvivorsDance()
+    {
+        OpenLevel();
+        Scenes.Press("Begin");
+        PlayerTroopsController troops = Host.Find<PlayerTroopsController>();
+        GameObject[] players = troops.Players.ToArray(), enemies = troops.Enemies.ToArray();
+        Assert.Equal(Targets(enemies).Concat(Targets(enemies)).Take(3), players.Select(p => p.GetComponent<TroopAIController>().Target));
+        Assert.Equal(Targets(players).Take(2), enemies.Select(e => e.GetComponent<TroopAIController>().Target));
+        Assert.All(players.Concat(enemies), t => Assert.True(AIOn(t)));
+        Assert.Equal(new[] { "3", "2" }, new[] { Host.Text("PlayerTroops"), Host.Text("EnemyTroops") });
+        Assert.Equal(new[] { 100f, 150f, 600f, 100f, 100f }, players.Concat(enemies).Select(t => t.GetComponent<TroopController>().info.CurrentHealth));
+        EngineHost.Run(2.9f);
+        Assert.All(players.Concat(enemies), t => Assert.Equal(t.GetComponent<TroopController>().info.MaxHealth, t.GetComponent<TroopController>().info.CurrentHealth));
+
+        EngineHost.Run(60f);
+        GameplayUIController ui = Host.Find<GameplayUIController>();
+        Assert.True(ui.WinPanel.gameObject.activeSelf && !ui.FailPanel.gameObject.activeSelf);
+        Assert.Equal(new[] { troops.Players.Count.ToString(), "0" }, new[] { Host.Text("PlayerTroops"), Host.Text("EnemyTroops") });
+        Assert.All(enemies, e => Assert.False(e.activeSelf || AIOn(e)));
+        Assert.All(troops.Players, p => Assert.False(AIOn(p)));
+        Assert.All(troops.Players.Where(p => p.GetComponent<SoldierController>()), p => Assert.True(p.GetComponent<Animation>().IsPlaying("Danse")));
     }
 
     [Fact]
-    public void TroopsTakeTargetsRoundRobinAndTheBattleEndsOnce()
+    public void AFallenTroopLeavesTheBattleItsAttackersRetargetAndAFallenSideLoses()
     {
         OpenLevel();
         PlayerTroopsController troops = Host.Find<PlayerTroopsController>();
-        troops.FindTargets();
-        Transform[] Targets(System.Collections.Generic.List<GameObject> side) { return side.Select(t => t.GetComponent<TroopController>().TargetPoint).ToArray(); }
-        Assert.Equal(Targets(troops.Enemies).Concat(Targets(troops.Enemies)).Take(3), troops.Players.Select(p => p.GetComponent<TroopAIController>().Target));
-        Assert.Equal(Targets(troops.Players).Take(2), troops.Enemies.Select(e => e.GetComponent<TroopAIController>().Target));
-        Assert.All(troops.Players.Concat(troops.Enemies), t => Assert.True(t.GetComponent<TroopAIController>().IsAIEnabled));
-        Assert.Equal(new[] { "3", "2" }, new[] { Host.Text("PlayerTroops"), Host.Text("EnemyTroops") });
-
-        troops.Enemies.Clear();
-        troops.UpdateTroopRemainingCount();
-        troops.Players.RemoveAt(0);
-        troops.UpdateTroopRemainingCount();
-        troops.Players.Clear();
-        troops.UpdateTroopRemainingCount();
-        GameplayUIController ui = Host.Find<GameplayUIController>();
-        Assert.True(ui.WinPanel.activeSelf && !ui.FailPanel.activeSelf);
-        EngineHost.Run(2f);
-        Assert.All(GameObject.FindGameObjectsWithTag("Player"), p => Assert.True(!p.GetComponent<TroopAIController>().IsAIEnabled && p.GetComponent<Animation>().IsPlaying("Danse")));
-
-        OpenLevel();
-        troops = Host.Find<PlayerTroopsController>();
         troops.AutoAIEnabled = false;
-        troops.FindTargets();
-        Assert.All(troops.Players, t => Assert.False(t.GetComponent<TroopAIController>().IsAIEnabled));
+        Scenes.Press("Begin");
+        GameObject[] players = troops.Players.ToArray(), enemies = troops.Enemies.ToArray();
+        Assert.All(players.Concat(enemies), t => Assert.False(AIOn(t)));
+        TroopAIController sniper = players[0].GetComponent<TroopAIController>();
+        sniper.EnableAI();
+        enemies[0].GetComponent<TroopController>().TakeDamage(100);
+        Assert.False(enemies[0].activeSelf || AIOn(enemies[0]));
+        Assert.Equal(new[] { enemies[1] }, troops.Enemies);
+        Assert.Equal("1", Host.Text("EnemyTroops"));
+        EngineHost.Run(5.1f);
+        Assert.Same(Targets(enemies)[1], sniper.Target);
+
         troops.EnableAllTroopsAI();
-        Assert.All(troops.Players.Concat(troops.Enemies), t => Assert.True(t.GetComponent<TroopAIController>().IsAIEnabled));
-        troops.Players.Clear();
-        troops.UpdateTroopRemainingCount();
-        Assert.True(Host.Find<GameplayUIController>().FailPanel.activeSelf);
-        Assert.All(troops.Enemies, t => Assert.False(t.GetComponent<TroopAIController>().IsAIEnabled));
+        Assert.All(troops.Players.Concat(troops.Enemies), t => Assert.True(AIOn(t)));
+        foreach (GameObject player in players) player.GetComponent<TroopController>().TakeDamage(1000);
+        GameplayUIController ui = Host.Find<GameplayUIController>();
+        Assert.True(ui.FailPanel.gameObject.activeSelf && !ui.WinPanel.gameObject.activeSelf);
+        Assert.False(AIOn(enemies[1]));
+        Scenes.Press("Continue");
+        EngineHost.Run(2.1f);
+        Assert.Equal("UIMain", Application.loadedLevelName);
     }
 
     [Fact]
     public void TroopStatsComeFromTroopsDataWithThePlayersBonuses()
     {
-        OpenLevel(new PlayerGameData { RankLevel = 2 });
+        OpenLevel();
+        GameConstants.PLAYER_DATA.RankLevel = 2;
         GameConstants.PLAYER_EXTRA_DAMAGE_VALUE = 5;
         GameObject item = new GameObject("Item");
         item.SetActive(false);
@@ -294,41 +326,48 @@ public class GameplayTests
     }
 
     [Fact]
-    public void WinFailScreenFadesInThenShowsItsPanelsAndTotals()
+    public void AWonMissionShowsItsScreenPaysItsRewardAndOpensTheNextMission()
     {
         Host.Fresh();
-        GameConstants.PLAYER_DATA = new PlayerGameData { PlayerCoins = 75 };
-        GameObject screen = new GameObject("WinFail");
-        screen.SetActive(false);
-        UIAppearanceScript ui = screen.AddComponent<UIAppearanceScript>();
-        ui.BG = Part<Image>("BG");
-        ui.LevelNo = Part<Text>("LevelNo");
-        ui.CoinsText = Part<Text>("Coins");
-        ui.TotalCoinsText = Part<Text>("TotalCoins");
-        ui.HomeButton = new GameObject("Home");
-        AnimateTweenUsingPositionArray[] panels = Enumerable.Range(0, 5).Select(i => Part<AnimateTweenUsingPositionArray>("Panel" + i)).ToArray();
-        foreach (AnimateTweenUsingPositionArray panel in panels) panel.Positions = new[] { Vector3.zero, Vector3.up };
-        ui.topLeftCorner = panels[0]; ui.topCentre = panels[1]; ui.Centre = panels[2]; ui.BottomLeftCorner = panels[3]; ui.bottomCentre = panels[4];
-        screen.SetActive(true);
-        ui.setLevelNoText(4);
-        ui.setCoinsText(120);
-        Assert.Equal(new[] { "4", "120" }, new[] { ui.LevelNo.text, ui.CoinsText.text });
-        ui.WinfailUIApear();
+        UGUI_Constants.setPlayerCoins(75);
+        Host.Open("UIMain");
+        FuelManager.FillFuel();
+        foreach (string button in new[] { "Episode1", "Mission 1", "Play", "Begin" }) { Scenes.Press(button); EngineHost.Run(1f); }
+        UIAppearanceScript screen = Host.Find<GameplayUIController>().WinPanel;
+        Host.Find<GameplayUIController>().SetResult(true, null);
+        Assert.True(screen.gameObject.activeSelf && Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE);
+        Assert.Equal(new[] { "1", "100" }, new[] { screen.LevelNo.text, screen.CoinsText.text });
+        Assert.Equal(new[] { 100, 10, 2 }, new[] { ServerPreference.GetCash(), GameConstants.PLAYER_DATA.RankLevelCurrentXP, PreferenceManager.GetLevel() });
+        Scenes.Press("Pause");
+        Assert.False(CommonMethods.isPaused());
         EngineHost.Run(0.5f);
-        Assert.InRange(ui.BG.color.a, 0.2f, 0.4f);
+        Assert.InRange(screen.BG.color.a, 0.2f, 0.4f);
         EngineHost.Run(2.5f);
-        Assert.InRange(ui.BG.color.a, 0.58f, 0.6f);
-        Assert.False(ui.HomeButton.activeSelf);
-        Assert.Equal("75", ui.TotalCoinsText.text);
-        Assert.All(panels, p => Assert.Equal(Vector3.zero, p.transform.localPosition));
+        Assert.InRange(screen.BG.color.a, 0.58f, 0.6f);
+        Assert.False(screen.HomeButton.activeSelf);
+        Assert.Equal("75", screen.TotalCoinsText.text);
+
+        Scenes.Press("Continue");
+        EngineHost.Run(2.5f);
+        Assert.True(UGUI_Constants.isComingFromGameplay);
+        Assert.Equal("100", TopBarScript.Instance._PlayerCash.text);
+        Scenes.Press("Episode1");
+        Assert.True(Object.FindObjectsOfType<Sniper3DLevelWindow>()[1]._LevelButton.interactable);
+
+        FuelManager.FillFuel();
+        foreach (string button in new[] { "Mission 1", "Play" }) { Scenes.Press(button); EngineHost.Run(1f); }
+        Assert.False(Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE || GameConstants.IsBeginPressed);
+        Host.Find<GameplayUIController>().SetResult(true, null);
+        Assert.Equal(new[] { 200, 2 }, new[] { ServerPreference.GetCash(), PreferenceManager.GetLevel() });
     }
 
     [Fact]
     public void RotorsTurnAndFlashlightsFadeWithTime()
     {
-        Host.Fresh();
-        RotorRotation rotor = Part<RotorRotation>("Rotor");
-        FlashLight flash = Part<FlashLight>("Flash");
+        OpenLevel();
+        RotorRotation rotor = Host.Find<RotorRotation>();
+        FlashLight flash = Host.Find<FlashLight>();
+        rotor.transform.localRotation = Quaternion.identity;
         flash.GetComponent<Light>().intensity = 8;
         EngineHost.Frame(0.09f);
         Assert.Equal(270f, rotor.transform.localRotation.eulerAngles.z, 2);

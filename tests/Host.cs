@@ -22,6 +22,8 @@ static class Host
         GameConstants.PLAYER_DATA = null;
         UGUI_Constants.EventFlowString = "";
         UGUI_Constants.EventFlowString2 = "";
+        UGUI_Constants.isComingFromGameplay = false;
+        UGUI_Constants.InApp_PriceList.Clear();
     }
 
     /// <summary>Opens a scene as the game does and lets its Start coroutines finish.</summary>

@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
@@ -55,7 +53,7 @@ public class MenuTests
         Assert.Equal(new[] { true, true, false, false, false }, windows.Select(w => w._LevelButton.interactable));
         Assert.Equal(new[] { false, true, false, false, false }, windows.Select(w => w.IsSelected));
         Sniper3DLevelManager levels = Host.Find<Sniper3DLevelManager>();
-        Assert.Equal(-800, levels.ContentWindow.localPosition.x);
+        Assert.Equal(0, levels.ContentWindow.localPosition.x);
 
         levels.GenerateLevelsPanelForEpisode(0);
         levels.GenerateLevelsPanelForEpisode(1);
@@ -63,6 +61,7 @@ public class MenuTests
         Assert.Equal(5, windows.Length);
         Assert.All(windows, w => Assert.True(w._LevelButton.interactable));
         Assert.Equal("MISSION 1", windows[0].LevelTitle.text);
+        Assert.Equal(-800, levels.ContentWindow.localPosition.x);
     }
 
     [Fact]
@@ -87,7 +86,13 @@ public class MenuTests
         Assert.Equal(new[] { true, true, false }, Host.Find<LevelManager>().levels.Select(l => l.GetComponent<Button>().interactable));
         UGUI_Constants.Selected_Level = 3;
         Host.Find<LevelPlayScript>().OnLevelPlay();
+        EngineHost.Frame();
+        Assert.Equal("UIMain", Application.loadedLevelName);
+        FuelManager.FillFuel();
+        Host.Find<LevelPlayScript>().OnLevelPlay();
+        Assert.Equal(9f, FuelManager.FuelValue, 3);
         Assert.Equal("Level2", UGUI_SwitchScreenScript.Target);
+        Assert.Equal(3, Constant.CURRENT_LVL);
         EngineHost.Frame();
         Assert.Equal("LoadingScene", Application.loadedLevelName);
         EngineHost.Frame();
@@ -187,26 +192,29 @@ public class MenuTests
     public void StoreTutorialStepsFollowTheStoreUntilItIsDone()
     {
         Host.Fresh();
-        PlayerPrefs.SetInt("AA3D-LEVEL", 3);
+        PreferenceManager.SetLevel(3);
+        UGUI_Constants.isComingFromGameplay = true;
         Host.Open("UIMain");
         NewStoreScript store = Host.Find<NewStoreScript>();
         GunBuyStoreTutorial tutorial = Host.Find<GunBuyStoreTutorial>();
-        store.StartCoroutine((IEnumerator)typeof(NewStoreScript).GetMethod("ForceStore", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(store, null));
+        Assert.True(tutorial.Welcome.gameObject.activeSelf);
         Assert.Equal("300", store.GunPrice.text);
-        EngineHost.Run(1.5f);
-        Assert.True(tutorial.SelectGun.gameObject.activeSelf && tutorial.HandAnimation.activeSelf);
+        EngineHost.Run(0.5f);
+        Assert.True(tutorial.SelectGun.gameObject.activeSelf && tutorial.HandAnimation.activeSelf && !tutorial.Welcome.gameObject.activeSelf);
         Assert.False(tutorial.BuyButton.transform.parent.gameObject.activeSelf);
         store.onSniperButton(1);
+        Assert.False(tutorial.ClickBuy.gameObject.activeSelf);
+        store.onSniperButton(2);
         Assert.True(tutorial.ClickBuy.gameObject.activeSelf && tutorial.BuyButton.transform.parent.gameObject.activeSelf);
         store.OnBuyGun();
         Assert.True(tutorial.EquipGun.gameObject.activeSelf && !tutorial.ClickBuy.gameObject.activeSelf);
         store.OnSelectGun();
         Assert.True(tutorial.ConfirmBuy.gameObject.activeSelf);
-        store.GunBuyTutorialComplete();
+        Scenes.Press("Confirm");
         Assert.True(tutorial.PlayPanel.gameObject.activeSelf && !tutorial.ShopButtonEp1.activeSelf);
         Assert.True(Sniper3DTutorialPreferenceManager.GetHasBeenThroughStoreTutorialBuyGun());
-        tutorial.EnforceGunSelection();
-        Assert.False(tutorial.SelectGun.gameObject.activeSelf);
+        Host.Open("UIMain");
+        Assert.False(Host.Find<GunBuyStoreTutorial>().Welcome.gameObject.activeSelf);
     }
 
     [Fact]
@@ -226,13 +234,7 @@ public class MenuTests
         Assert.Equal(-2000, iap.IAPScreen.transform.localPosition.y);
         iap.onDirectCash();
         Assert.Equal(":AddGold:AddCash", UGUI_Constants.EventFlowString);
-
-        TextMesh price = new GameObject("Price").AddComponent<TextMesh>();
-        iap.inAppPrices = new[] { new IAPScreenManager.InappProduct { productId = "ahsgems1", priceText = price.gameObject } };
-        UGUI_Constants.InApp_PriceList["ahsgems1"] = "$0.99";
-        iap.getLocalPrices();
-        UGUI_Constants.InApp_PriceList.Clear();
-        Assert.Equal("$0.99", price.text);
+        Assert.Equal(new[] { "$0.99", "$39.99" }, new[] { "ahsgems1", "ahsgold8" }.Select(id => Host.Named(id).GetComponent<TextMesh>().text));
     }
 
     [Fact]
@@ -307,7 +309,11 @@ public class MenuTests
         Host.Find<LevelUpScript>().CheckLevelUp();
         Assert.Equal(new[] { 200, 2 }, new[] { GameConstants.PLAYER_DATA.RankLevelMaxXP, GameConstants.PLAYER_DATA.RankLevel });
         Assert.True(MainMenuManager.Instance.LevelUpScreen.activeSelf);
-        Assert.Equal("2", Host.Text("LevelNo"));
+        Assert.Equal(new[] { "2", "2" }, new[] { Host.Text("LevelNo"), TopBarScript.Instance._LevelupValue.text });
+        Host.Open("UIMain");
+        Assert.False(MainMenuManager.Instance.LevelUpScreen.activeSelf);
+        Assert.Equal(new[] { 2, 150, 200 }, new[] { GameConstants.PLAYER_DATA.RankLevel, GameConstants.PLAYER_DATA.RankLevelCurrentXP, GameConstants.PLAYER_DATA.RankLevelMaxXP });
+        Assert.Equal("2", TopBarScript.Instance._LevelupValue.text);
     }
 
     [Fact]
