@@ -117,7 +117,7 @@ public static class Scenes
         Fill(store);
         store.txtPlayerCoins.text = "0";
         store.txtPlayerCash.text = "0";
-        Button("Store", canvas, store.OnMachineGun);
+        Button("Store", canvas, store.OnMachineGun).onClick.AddListener(store.updateCashCoin);
         Button("Select", store.transform, store.OnSelectGun);
         Button("Back", store.transform, menu.OnBackButtonPressed);
         GunBuyStoreTutorial tutorial = Add<GunBuyStoreTutorial>("StoreTutorial", canvas);

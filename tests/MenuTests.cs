@@ -103,9 +103,11 @@ public class MenuTests
     [Fact]
     public void GunStoreShowsTheGunItsPriceStatsAndState()
     {
-        NewStoreScript store = OpenStore();
-        store.OnMachineGun();
-        EngineHost.Run(1f);
+        NewStoreScript store = OpenStore(40);
+        UGUI_Constants.setPlayerCash(100);
+        Scenes.Press("Store");
+        EngineHost.Run(1.5f);
+        Assert.Equal(new[] { "40", "100" }, new[] { store.txtPlayerCoins.text, store.txtPlayerCash.text });
         Assert.Equal("300", store.GunPrice.text);
         Assert.True(store.ButtonBuyGun.activeSelf && !store.ButtonquipGun.activeSelf && !store.LevelNeededGO.activeSelf);
         Assert.True(store.ButtonBuyGun.transform.FindChild("Gems").gameObject.activeSelf);
