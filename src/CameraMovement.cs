@@ -16,12 +16,12 @@ public class CameraMovement : MonoBehaviour
 	{
 		transform.Rotate( new Vector3( 0, v.x*RotationSpeed, 0  ) );
 
-		// Only the sign of v.y counts, and zero moves backward.
+		// Only the sign of v.y counts, and zero does not move.
 		if(v.y>0)
 		{
 			transform.Translate( Vector3.forward * Time.deltaTime * MovementSpeed );
 		}
-		else
+		else if(v.y<0)
 		{
 			transform.Translate( Vector3.back * Time.deltaTime * MovementSpeed );
 		}
@@ -45,7 +45,7 @@ public class CameraMovement : MonoBehaviour
 		// Needs a direct child named "Main Camera".
 		Transform camT = transform.FindChild ("Main Camera").transform;
 		float value = (UpdownSpeed * factor);
-		camT.Rotate(value, 0, 0, Space.World);
+		camT.Rotate(value, 0, 0);
 	}
 
 	public void OnCameraDown(float factor)

@@ -74,6 +74,8 @@ public class Copter3DHUDHandler : MonoBehaviour
         {
             StartCoroutine(genericDelayedRepleatedEventCaller(bulletCannon.rateOfFire, () => CanFire(bulletCannon), FireBulllet));
             StartCoroutine(genericDelayedRepleatedEventCaller(rocketCannon.rateOfFire, () => CanFire(rocketCannon), FireRocket));
+            if (!CanFireRocket)
+                StartCoroutine(RefillBar());
 
             wasDisabled = false;
         }
@@ -94,7 +96,7 @@ public class Copter3DHUDHandler : MonoBehaviour
     {
         if (cameraHolder == null)
         {
-            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<CameraEffects>().changeZoom();
+            cameraHolder = GameObject.FindGameObjectWithTag("MainCamera");
         }
         return cameraHolder;
     }

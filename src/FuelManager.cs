@@ -60,7 +60,12 @@ public class FuelManager : MonoBehaviour
 
 	void Start()
 	{
-		// Singleton
+		// Singleton: a manager kept from an earlier load of this scene stays, and this one goes.
+		if(instance != null && instance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		instance = this;
 
 		// Persist
@@ -161,7 +166,7 @@ public class FuelManager : MonoBehaviour
 	{
 		if(instance == null)
 		{
-			instance = new FuelManager();
+			instance = new GameObject("FuelManager").AddComponent<FuelManager>();
 		}
 
 		return instance;

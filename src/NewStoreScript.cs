@@ -488,7 +488,7 @@ public class NewStoreScript : MonoBehaviour {
 		// Selection is only stored for unlocked guns; otherwise the screen stays open.
 		if(UGUI_Constants.getIsGunUnLocked(gunMoveCounter))
 		{
-		  UGUI_PreferenceManager.setSelectedGun(gunMoveCounter);
+		  UGUI_PreferenceManager.setSelectedGun(gunMoveCounter+1);
 		    MenuScript.OnBackButtonPressed();
 		}
 	}

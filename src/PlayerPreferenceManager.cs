@@ -47,11 +47,12 @@ public class PlayerPreferenceManager : MonoBehaviour
 
 	public static void SetHasAwardedGold(int level, bool hasAwarded)
 	{
-		// Coins are incremented by the level value on every call, even when hasAwarded is false.
+		// Coins are incremented by the level value once, when the level's gold is first awarded.
 		int int_val = 0;
 		if (hasAwarded)
 			int_val = 1;
-		UGUI_Constants.incrementPlayerCoins (level);
+		if (hasAwarded && !GetHasAwardedGold (level))
+			UGUI_Constants.incrementPlayerCoins (level);
 		
 
 		PreferenceManager.SetHasAwardedGold (level,int_val);

@@ -26,7 +26,7 @@ public class RocketController : MonoBehaviour {
             rocket.GetComponent<Rigidbody>().AddForce(rocket.transform.forward * GetSpeed(type));
         }
         else {
-            rocket.transform.LookAt(Vector3.forward);
+            rocket.transform.LookAt(rocket.transform.position + Vector3.forward);
             rocket.GetComponent<Rigidbody>().AddForce(rocket.transform.forward * GetSpeed(type));
         }
 

@@ -61,7 +61,9 @@ public class GameplayTests
         hud.OnRocketFire();
         EngineHost.Run(0.1f);
         Assert.InRange(rockets.fillAmount, 0.01f, 0.1f);
-        EngineHost.Run(3f);
+        hud.gameObject.SetActive(false);
+        hud.gameObject.SetActive(true);
+        EngineHost.Run(3.2f);
         Assert.Equal(1f, rockets.fillAmount);
 
         hud.zoom();
@@ -105,9 +107,11 @@ public class GameplayTests
         OpenLevel();
         GameObject holder = GameObject.FindGameObjectWithTag("CameraHolder");
         CameraMovement movement = holder.GetComponent<CameraMovement>();
-        movement.OnCameraUp(2f);
-        Assert.Equal(0.6f, holder.transform.FindChild("Main Camera").localRotation.eulerAngles.x, 3);
         movement.OnCameraLeft(0.5f);
+        movement.OnCameraUp(2f);
+        Assert.Equal(new Vector3(0.6f, 0, 0), holder.transform.FindChild("Main Camera").localRotation.eulerAngles);
+        movement.HandleJoystickMovedEvent(new Vector2(0, 0));
+        Assert.Equal(Vector3.zero, holder.transform.position);
         movement.HandleJoystickMovedEvent(new Vector2(10, 1));
         Assert.Equal(30f, holder.transform.rotation.eulerAngles.y, 3);
         Assert.True(holder.transform.position.x > 0 && holder.transform.position.z > 0);
@@ -207,6 +211,8 @@ public class GameplayTests
         Rocket rocket = Host.Find<Rocket>();
         Assert.Equal(new object[] { "Enemy", 40f, other.TargetPoint }, new object[] { rocket.TargetTag, rocket.damage, rocket.target });
         Near((other.TargetPoint.position - launcher.transform.position).normalized * 8000, rocket.GetComponent<Rigidbody>().GetAccumulatedForce());
+        launcher.FireRocket(GameConstants.WeaponType.TYPE1, null, 40, 1);
+        Near(Vector3.forward * 8000, Object.FindObjectsOfType<Rocket>().Single(r => r != rocket).GetComponent<Rigidbody>().GetAccumulatedForce());
 
         GrenadeController thrower = enemies[1].AddComponent<GrenadeController>();
         thrower.Grenades = players[1].GetComponent<GrenadeController>().Grenades;

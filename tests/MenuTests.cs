@@ -173,10 +173,10 @@ public class MenuTests
         Assert.Equal(1, UGUI_PreferenceManager.getEquipedPlane());
         Assert.True(store.EquippedTag.activeSelf);
         store.OnSelectGun();
-        Assert.Equal(1, UGUI_PreferenceManager.getSelectedGun());
+        Assert.Equal(2, UGUI_PreferenceManager.getSelectedGun());
         store.onSniperButton(3);
         store.OnSelectGun();
-        Assert.Equal(1, UGUI_PreferenceManager.getSelectedGun());
+        Assert.Equal(2, UGUI_PreferenceManager.getSelectedGun());
         EngineHost.Run(1f);
         Assert.Equal(-2000, store.transform.localPosition.y);
 
@@ -348,6 +348,8 @@ public class MenuTests
         Assert.Equal(5f, FuelManager.FuelValue, 1);
         EngineHost.Click("Fill Fuel");
         EngineHost.Frame(0);
+        Host.Open("UIMain");
+        Assert.Single(Object.FindObjectsOfType<FuelManager>());
         EngineHost.ApplicationQuit();
         Assert.Equal(1f, PreferenceManager.getFuelValue());
     }
@@ -392,6 +394,8 @@ public class MenuTests
         Assert.Equal(Constant.BOOL_STATE.OFF, PlayerPreferenceManager.ToggleNotification());
         PlayerPreferenceManager.SetHasAwardedGold(4, false);
         Assert.False(PlayerPreferenceManager.GetHasAwardedGold(4));
+        PlayerPreferenceManager.SetHasAwardedGold(4, true);
+        PlayerPreferenceManager.SetHasAwardedGold(4, true);
         Assert.Equal(54, UGUI_Constants.getPlayerCoins());
         Assert.True(PlayerPreferenceManager.GetIsFirstLaunch());
         PlayerPreferenceManager.SetIsFirstLaunch(false);
