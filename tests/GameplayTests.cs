@@ -340,7 +340,7 @@ public class GameplayTests
         FuelManager.FillFuel();
         foreach (string button in new[] { "Episode1", "Mission 1", "Play", "Begin" }) { Scenes.Press(button); EngineHost.Run(1f); }
         UIAppearanceScript screen = Host.Find<GameplayUIController>().WinPanel;
-        Host.Find<GameplayUIController>().SetResult(true, null);
+        foreach (GameObject enemy in Host.Find<PlayerTroopsController>().Enemies.ToList()) enemy.GetComponent<TroopController>().TakeDamage(1000);
         Assert.True(screen.gameObject.activeSelf && Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE);
         Assert.Equal(new[] { "1", "100" }, new[] { screen.LevelNo.text, screen.CoinsText.text });
         Assert.Equal(new[] { 100, 10, 2 }, new[] { ServerPreference.GetCash(), GameConstants.PLAYER_DATA.RankLevelCurrentXP, PreferenceManager.GetLevel() });
